@@ -1,5 +1,3 @@
-using FormsWithCocosSharp.Database;
-using FormsWithCocosSharp.Database.Model;
 using FormsWithCocosSharp.Helpers;
 using System;
 using Xamarin.Forms;
