@@ -3,6 +3,8 @@ using Android.Content.Res;
 using Android.Media;
 using FormsWithCocosSharp;
 
+[assembly: Xamarin.Forms.Dependency(typeof(AudioPlayEx.Droid.AudioService))]
+
 namespace AudioPlayEx.Droid {
     /// <summary>
     /// AudioService is Android Dependency Serviceが必要とするIAudioインターフェースを実装。
