@@ -419,21 +419,21 @@ namespace FormsWithCocosSharp
 								axolotl.SpriteFrame = axolotl_sheet.Frames.Find (e => {
 									return e.TextureFilename.Contains ("dead");
 								});
+								switch (DIFlevel) {
+								case 1:
+									if (score > Settings.easySettings)
+										Settings.easySettings = score;
+									break;
+								case 2:
+									if (score > Settings.mediumSettings)
+										Settings.mediumSettings = score;
+									break;
+								case 3:
+									if (score > Settings.hardSettings)
+										Settings.hardSettings = score;
+									break;
+								}
 								if(profile.isSound){
-									switch (DIFlevel) {
-									case 1:
-										if (score > Settings.easySettings)
-											Settings.easySettings = score;
-										break;
-									case 2:
-										if (score > Settings.mediumSettings)
-											Settings.mediumSettings = score;
-										break;
-									case 3:
-										if (score > Settings.hardSettings)
-											Settings.hardSettings = score;
-										break;
-									}
 									CCAudioEngine.SharedEngine.PlayEffect ("Sound/mort.wav");
 									CCAudioEngine.SharedEngine.PlayEffect ("Sound/doh.wav");
 								}

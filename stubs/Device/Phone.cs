@@ -189,14 +189,15 @@ namespace PhoneStandIn
 					line = $"label \"{label.Text}\"";
 					break;
 				case CCSprite sprite:
-					line = "sprite " + (sprite.SpriteFrame?.TextureFilename ?? sprite.File) + (sprite.Actions.Count > 0 ? " (animated)" : "") + at;
+					line = "sprite " + (sprite.SpriteFrame?.TextureFilename ?? sprite.File ?? "(no frame)") + (sprite.Actions.Count > 0 ? " (animated)" : "") + at;
 					break;
 				case CCDrawNode draw when draw.Drawn.Count > 0 && draw.Drawn[^1].Color.A > 0:
-					var shape = draw.Drawn[^1];
-					line = $"{ColorName(shape.Color)} {shape.Rect.Size.Width:0}x{shape.Rect.Size.Height:0}" + at;
+					var shape = draw.Drawn[^1].Rect;
+					line = $"{ColorName(draw.Drawn[^1].Color)} {shape.Size.Width:0}x{shape.Size.Height:0} at {box.Origin.X + shape.Origin.X:0},{box.Origin.Y + shape.Origin.Y:0}";
 					if (node.Parent is CCDrawNode)
 					{
-						int first = (int)(node.PositionX / 95) + 1, last = (int)((node.PositionX + shape.Rect.Size.Width - 1) / 95) + 1;
+						float x = node.PositionX + shape.Origin.X;
+						int first = (int)(x / 95) + 1, last = (int)((x + shape.Size.Width - 1) / 95) + 1;
 						line += first == last ? $" lane {first}" : $" lanes {first}-{last}";
 					}
 					break;
@@ -245,19 +246,16 @@ namespace PhoneStandIn
 		public override void Send(SendOrPostCallback d, object state) => d(state);
 		public override SynchronizationContext CreateCopy() => this;
 
-		// Runs the posted work until none comes and no HTTP request is in flight.
+		// Runs the posted work until none is left, no HTTP request is in flight and the last reply
+		// has had time to post its continuation.
 		public void RunUntilIdle()
 		{
 			while (true)
 			{
-				if (queue.TryTake(out var work, 20))
+				if (queue.TryTake(out var work, 10))
 					work();
-				else if (HttpWatch.InFlight == 0)
-				{
-					if (!queue.TryTake(out work, 150))
-						return;
-					work();
-				}
+				else if (HttpWatch.InFlight == 0 && Environment.TickCount64 - HttpWatch.LastReply > 150)
+					return;
 			}
 		}
 	}
@@ -266,6 +264,7 @@ namespace PhoneStandIn
 	class HttpWatch : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
 	{
 		public static int InFlight;
+		public static long LastReply;
 
 		public void OnNext(DiagnosticListener listener)
 		{
@@ -278,7 +277,10 @@ namespace PhoneStandIn
 			if (e.Key == "System.Net.Http.HttpRequestOut.Start")
 				Interlocked.Increment(ref InFlight);
 			else if (e.Key == "System.Net.Http.HttpRequestOut.Stop")
+			{
+				LastReply = Environment.TickCount64;
 				Interlocked.Decrement(ref InFlight);
+			}
 		}
 
 		public void OnCompleted() { }
