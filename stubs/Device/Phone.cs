@@ -5,7 +5,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using DiagnosticListener = System.Diagnostics.DiagnosticListener;
+using System.Diagnostics.Tracing;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -240,7 +240,10 @@ namespace PhoneStandIn
 	{
 		readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
 
-		static Looper() => DiagnosticListener.AllListeners.Subscribe(new HttpWatch());
+		static readonly HttpWatch http;
+
+		// Listens before the app sends anything.
+		static Looper() => http = new HttpWatch();
 
 		public override void Post(SendOrPostCallback d, object state) => queue.Add(() => d(state));
 		public override void Send(SendOrPostCallback d, object state) => d(state);
@@ -260,30 +263,28 @@ namespace PhoneStandIn
 		}
 	}
 
-	// Counts the app's HTTP requests in flight, from the HTTP handler's diagnostic events.
-	class HttpWatch : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
+	// Counts the app's HTTP requests in flight, from the runtime's HTTP telemetry: a request stops
+	// once its reply has been read, just before the app's code continues.
+	class HttpWatch : EventListener
 	{
 		public static int InFlight;
 		public static long LastReply;
 
-		public void OnNext(DiagnosticListener listener)
+		protected override void OnEventSourceCreated(EventSource source)
 		{
-			if (listener.Name == "HttpHandlerDiagnosticListener")
-				listener.Subscribe(this);
+			if (source.Name == "System.Net.Http")
+				EnableEvents(source, EventLevel.Informational);
 		}
 
-		public void OnNext(KeyValuePair<string, object> e)
+		protected override void OnEventWritten(EventWrittenEventArgs e)
 		{
-			if (e.Key == "System.Net.Http.HttpRequestOut.Start")
+			if (e.EventName == "RequestStart")
 				Interlocked.Increment(ref InFlight);
-			else if (e.Key == "System.Net.Http.HttpRequestOut.Stop")
+			else if (e.EventName == "RequestStop")
 			{
 				LastReply = Environment.TickCount64;
 				Interlocked.Decrement(ref InFlight);
 			}
 		}
-
-		public void OnCompleted() { }
-		public void OnError(Exception error) { }
 	}
 }
