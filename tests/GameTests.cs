@@ -24,9 +24,8 @@ public class GameTests : PhoneFixture
 
 	Phone StartGame(string level, int seed)
 	{
-		Settings.pseudoSettings = "bob";
 		IntroLayer.numGen = new Random(seed);
-		var phone = Start(out _);
+		var phone = StartOnMenu(out _);
 		phone.Run("tap " + level);
 		return phone;
 	}

@@ -3,6 +3,7 @@ using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
+using FormsWithCocosSharp.Helpers;
 using PhoneStandIn;
 using Xunit;
 
@@ -30,5 +31,12 @@ public abstract class PhoneFixture
 		var phone = new Phone();
 		screen = phone.Start();
 		return phone;
+	}
+
+	// Starts the app with a nickname saved, so that it opens on the menu.
+	protected Phone StartOnMenu(out string screen)
+	{
+		Settings.pseudoSettings = "bob";
+		return Start(out screen);
 	}
 }

@@ -7,8 +7,7 @@ public class SettingsPageTests : PhoneFixture
 	[Fact]
 	public void BackgroundMusicAndSoundChoicesAreSavedAndObeyed()
 	{
-		Settings.pseudoSettings = "bob";
-		var phone = Start(out _);
+		var phone = StartOnMenu(out _);
 		phone.Run("tap " + AppResources.paramLabel);
 		Assert.StartsWith("== param (background c7.jpg)", phone.Run("tap c7s.jpg"));
 		Assert.Equal("7", Settings.backSettings);

@@ -35,8 +35,7 @@ public class StartTests : PhoneFixture
 	[Fact]
 	public void BackOnAnotherPageReturnsAndOnTheMenuEndsTheApp()
 	{
-		Settings.pseudoSettings = "bob";
-		var phone = Start(out _);
+		var phone = StartOnMenu(out _);
 		phone.Run("tap " + AppResources.howLabel);
 		Assert.StartsWith("== MainPage", phone.Run("back"));
 
@@ -52,8 +51,7 @@ public class StartTests : PhoneFixture
 	[Fact]
 	public void HomePausesTheIntroMusicAndOpenResumesIt()
 	{
-		Settings.pseudoSettings = "bob";
-		var phone = Start(out var screen);
+		var phone = StartOnMenu(out var screen);
 		Assert.Contains("music: Content/Music/intro.mp3", screen);
 		Assert.DoesNotContain("music:", phone.Run("home"));
 		Assert.Contains("music: Content/Music/intro.mp3", phone.Run("open"));
@@ -62,8 +60,7 @@ public class StartTests : PhoneFixture
 	[Fact]
 	public void HowToPlayShowsTheRules()
 	{
-		Settings.pseudoSettings = "bob";
-		var phone = Start(out _);
+		var phone = StartOnMenu(out _);
 		Assert.Contains(AppResources.ruleLabel, phone.Run("tap " + AppResources.howLabel));
 	}
 
