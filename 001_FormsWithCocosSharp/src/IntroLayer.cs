@@ -810,12 +810,12 @@ namespace FormsWithCocosSharp
 					} 
 				} 
 				// Particles move a fixed step per frame, not scaled by seconds. _yvel drops by
-				// GRAVITY each frame while it is under TERMINAL_VELOCITY. Pieces are removed once
-				// they fall below y -100.
+				// GRAVITY each frame until the piece falls at TERMINAL_VELOCITY. Pieces are removed
+				// once they fall below y -100.
 				for (int i = 0; i < particleBoard.Children.Count; i++) {
 					particleBoard.Children [i].PositionY += ((myParticle)particleBoard.Children [i])._yvel;
 					particleBoard.Children [i].PositionX += ((myParticle)particleBoard.Children [i])._xvel;
-					if (((myParticle)particleBoard.Children[i])._yvel < TERMINAL_VELOCITY)
+					if (((myParticle)particleBoard.Children[i])._yvel > -TERMINAL_VELOCITY)
 						((myParticle)particleBoard.Children[i])._yvel -= GRAVITY;
 					if (particleBoard.Children [i].PositionY <= -100)
 						particleBoard.RemoveChild (particleBoard.Children [i],true);

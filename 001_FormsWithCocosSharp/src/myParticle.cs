@@ -4,7 +4,7 @@ namespace FormsWithCocosSharp
 {
 	/// <summary>
 	/// A burst piece. It starts with its own velocity, upwards and to one side; Process moves it by
-	/// these steps every frame and pulls _yvel down by gravity, which stays under the terminal 12.
+	/// these steps every frame and pulls _yvel down by gravity until it falls at the terminal 12.
 	/// </summary>
 	public class myParticle : CCDrawNode
 	{

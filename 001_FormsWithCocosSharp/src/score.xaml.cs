@@ -31,7 +31,7 @@ namespace FormsWithCocosSharp
         {
             try
             {
-                HttpClient client = new HttpClient();
+                using HttpClient client = new HttpClient();
                 client.BaseAddress = new Uri("http://www.scoreserver.example/game_android/");
 
                 var phpCode = "score:" + Helpers.Settings.easySettings.ToString() + ":" + Helpers.Settings.mediumSettings.ToString() + ":" + Helpers.Settings.hardSettings.ToString() + ":" + profile.id + ":" + profile.secure;
@@ -42,7 +42,7 @@ namespace FormsWithCocosSharp
           new KeyValuePair<string, string>("uid", Guid.NewGuid().ToString())
      });
 
-                var result = await client.PostAsync("score_update.php", content);
+                using var result = await client.PostAsync("score_update.php", content);
                 if (result.IsSuccessStatusCode)
                 {
                     var resultContent = result.Content.ReadAsStringAsync().Result;

@@ -86,7 +86,7 @@ namespace FormsWithCocosSharp.Pages
         {
             try
             {
-                var httpClient = new HttpClient();
+                using var httpClient = new HttpClient();
                 httpClient.BaseAddress = new Uri("http://www.scoreserver.example/axolotl_android/");
                 string request = "score:" + Helpers.Settings.easySettings.ToString() + ":" + Helpers.Settings.mediumSettings.ToString() + ":" + Helpers.Settings.hardSettings.ToString() + ":" + profile.id + ":" + profile.secure;
                 request = utils.XorText(request, 5);
@@ -96,7 +96,7 @@ namespace FormsWithCocosSharp.Pages
                         new KeyValuePair<string, string>("uid", Guid.NewGuid().ToString())
                     };
                 var content = new FormUrlEncodedContent(values);
-                HttpResponseMessage response = await httpClient.PostAsync("score_update.php", content);
+                using HttpResponseMessage response = await httpClient.PostAsync("score_update.php", content);
                 if (response.IsSuccessStatusCode)
                 {
                     var result = response.Content.ReadAsStringAsync().Result;
