@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.IO;
+using System.Text.RegularExpressions;
 using FormsWithCocosSharp;
 using FormsWithCocosSharp.Helpers;
 using FormsWithCocosSharp.Resx;
@@ -55,6 +56,9 @@ public class StartTests : PhoneFixture
 		Assert.Contains("music: Content/Music/intro.mp3", screen);
 		Assert.DoesNotContain("music:", phone.Run("home"));
 		Assert.Contains("music: Content/Music/intro.mp3", phone.Run("open"));
+		// A menu made again, as when Android re-creates the activity, still plays the intro once.
+		new FormsWithCocosSharp.Pages.MainPage();
+		Assert.Single(Regex.Matches(phone.Screen(), "music: Content/Music/intro.mp3"));
 	}
 
 	[Fact]

@@ -47,6 +47,8 @@ namespace Android.Content.Res
 		public Java.IO.FileDescriptor FileDescriptor { get; set; }
 		public long StartOffset { get; set; }
 		public long Length { get; set; }
+		// The stand-in holds no open file, so there is nothing to close.
+		public void Close() { }
 	}
 }
 
@@ -105,6 +107,7 @@ namespace Android.Media
 		public void Prepare() { Prepared?.Invoke(this, EventArgs.Empty); }
 		public void Start() { IsPlaying = true; }
 		public void Stop() { IsPlaying = false; }
+		public void Release() { IsPlaying = false; }
 	}
 }
 

@@ -14,6 +14,7 @@ namespace AudioPlayEx.Droid {
         public AudioService() {
         }
         public void PlayAudioFile(string fileName) {
+            if (player != null) player.Release();
             player = new MediaPlayer();
             AssetFileDescriptor fd = Application.Context.Assets.OpenFd(fileName);
             player.Looping = true;
@@ -22,6 +23,7 @@ namespace AudioPlayEx.Droid {
             player.Prepared += (s, e) => { player.Start(); };
 
             player.SetDataSource(fd.FileDescriptor, fd.StartOffset, fd.Length);
+            fd.Close();
             player.Prepare();
         }
 
@@ -46,6 +48,7 @@ namespace AudioPlayEx.Droid {
                 player.Prepared += (s, e) => { player.Start(); };
 
                 player.SetDataSource(fd.FileDescriptor, fd.StartOffset, fd.Length);
+                fd.Close();
                 player.Prepare();
             }
         }
