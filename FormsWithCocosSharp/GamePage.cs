@@ -9,7 +9,7 @@ namespace FormsWithCocosSharp
     public class GamePage : ContentPage
     {
         GameScene gameScene;
-        AdMobView jj = new AdMobView();
+        AdMobView adMobView = new AdMobView();
         public GamePage()
         {
             NavigationPage.SetHasNavigationBar(this, false);
@@ -49,10 +49,10 @@ namespace FormsWithCocosSharp
 
             var stackLayout = new StackLayout();
 
-            jj.SetValue(Grid.RowProperty, 1);
+            adMobView.SetValue(Grid.RowProperty, 1);
 
-            grid.Children.Add(jj);
-            grid.RaiseChild(jj);
+            grid.Children.Add(adMobView);
+            grid.RaiseChild(adMobView);
 
         }
 

@@ -27,7 +27,7 @@ namespace FormsWithCocosSharp
 		/// </summary>
 		public static Random numGen = new Random(DateTime.Now.Millisecond);
 		CCLabel scoreL;
-		bool isEngGame;
+		bool isEndGame;
 		bool isFinal;
 		List<myParticle> Particles = new List<myParticle>(); 
 		CCSprite background;
@@ -395,11 +395,11 @@ namespace FormsWithCocosSharp
 		/// <summary>
 		/// Per-frame update: raises the creature's stack, moves the lasers, drops the blocks and
 		/// resolves each one at the line, then moves the burst pieces. Block movement stops once
-		/// isEngGame is set, but pieces keep falling.
+		/// isEndGame is set, but pieces keep falling.
 		/// </summary>
 		void Process(float seconds){
 			try{
-				if (!isEngGame) {
+				if (!isEndGame) {
 					// overNodes starts with the creature and its base, so a count above 2 means at
 					// least one wrong block is stacked.
 					if (overNodes.Count > 2) { 
@@ -438,7 +438,7 @@ namespace FormsWithCocosSharp
 									CCAudioEngine.SharedEngine.PlayEffect ("Sound/doh.wav");
 								}
 								AddChild (censored,0);
-								isEngGame = true;
+								isEndGame = true;
 							}
 						}
 					}

@@ -87,11 +87,11 @@ namespace FormsWithCocosSharp
         /// </summary>
         private void ps_TextChanged(object sender, TextChangedEventArgs e)
         {
-            string hk = ((Entry)sender).Text;
-            if (hk.Length > 11)
+            string text = ((Entry)sender).Text;
+            if (text.Length > 11)
             {
-                hk = hk.Remove(hk.Length -1);
-                ((Entry)sender).Text = hk;
+                text = text.Remove(text.Length -1);
+                ((Entry)sender).Text = text;
             }
         }
         /// <summary>
@@ -105,11 +105,11 @@ namespace FormsWithCocosSharp
                 httpClient.BaseAddress = new Uri("http://www.gameserver.example/axolotl_android/");
                 //create a list of parameters
 
-                var statup = "update" + ":" + PseudoTxt.Text + ":" + profile.id + ":" + profile.secure;
-                statup = utils.XorText(statup, 5);
+                var request = "update" + ":" + PseudoTxt.Text + ":" + profile.id + ":" + profile.secure;
+                request = utils.XorText(request, 5);
                 var nameValues = new List<KeyValuePair<string, string>>
             {
-                 new KeyValuePair<string, string>("p", statup),
+                 new KeyValuePair<string, string>("p", request),
                  new KeyValuePair<string, string>("uid", Guid.NewGuid().ToString()),
             };
                 //uid prevent caching !important
@@ -160,11 +160,11 @@ namespace FormsWithCocosSharp
                 var httpClient = new HttpClient();
                 httpClient.BaseAddress = new Uri("http://www.gameserver.example/axolotl_android/");
                 //create a list of parameters
-                var statup = "pseudo" + ":" + PseudoTxt.Text + ":" + secureId + ":";
-                statup = utils.XorText(statup, 5);
+                var request = "pseudo" + ":" + PseudoTxt.Text + ":" + secureId + ":";
+                request = utils.XorText(request, 5);
                 var nameValues = new List<KeyValuePair<string, string>>
             {
-                 new KeyValuePair<string, string>("p", statup),
+                 new KeyValuePair<string, string>("p", request),
                  new KeyValuePair<string, string>("uid", Guid.NewGuid().ToString()),
             };
                 //uid prevent caching !important

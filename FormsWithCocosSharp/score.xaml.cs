@@ -34,11 +34,11 @@ namespace FormsWithCocosSharp
                 using HttpClient client = new HttpClient();
                 client.BaseAddress = new Uri("http://www.scoreserver.example/game_android/");
 
-                var phpCode = "score:" + Helpers.Settings.easySettings.ToString() + ":" + Helpers.Settings.mediumSettings.ToString() + ":" + Helpers.Settings.hardSettings.ToString() + ":" + profile.id + ":" + profile.secure;
-                phpCode = utils.XorText(phpCode, 5);
+                var request = "score:" + Helpers.Settings.easySettings.ToString() + ":" + Helpers.Settings.mediumSettings.ToString() + ":" + Helpers.Settings.hardSettings.ToString() + ":" + profile.id + ":" + profile.secure;
+                request = utils.XorText(request, 5);
                 var content = new FormUrlEncodedContent(new[]
       {
-          new KeyValuePair<string, string>("p", phpCode),
+          new KeyValuePair<string, string>("p", request),
           new KeyValuePair<string, string>("uid", Guid.NewGuid().ToString())
      });
 
@@ -52,7 +52,7 @@ namespace FormsWithCocosSharp
                         {
                             using (XmlReader reader = XmlReader.Create(new System.IO.StringReader(resultContent)))
                             {
-                                var l_name = "";
+                                var level = "";
                                 while (reader.Read())
                                 {
                                     if (reader.NodeType == XmlNodeType.Element) // The node is an element.
@@ -60,24 +60,24 @@ namespace FormsWithCocosSharp
 
                                         if (reader.GetAttribute("level") != null)
                                         {
-                                            l_name = reader.GetAttribute("level");
+                                            level = reader.GetAttribute("level");
                                         }
                                         string pos = reader.GetAttribute("pos");
-                                        string l_psd = reader.GetAttribute("pseudo");
-                                        string l_value = reader.GetAttribute("score");
-                                        if (l_psd != null)
+                                        string pseudo = reader.GetAttribute("pseudo");
+                                        string score = reader.GetAttribute("score");
+                                        if (pseudo != null)
                                         {
-                                            if (l_name == "score_easy")
+                                            if (level == "score_easy")
                                             {
-                                                App.scoreVM.addEasy(pos, l_psd, l_value);
+                                                App.scoreVM.addEasy(pos, pseudo, score);
                                             }
-                                            else if (l_name == "score_medium")
+                                            else if (level == "score_medium")
                                             {
-                                                App.scoreVM.addMedium(pos, l_psd, l_value);
+                                                App.scoreVM.addMedium(pos, pseudo, score);
                                             }
-                                            else if (l_name == "score_hard")
+                                            else if (level == "score_hard")
                                             {
-                                                App.scoreVM.addHard(pos, l_psd, l_value);
+                                                App.scoreVM.addHard(pos, pseudo, score);
                                             }
                                         }
 

@@ -118,21 +118,21 @@ namespace FormsWithCocosSharp.Pages
                                             level = reader.GetAttribute("level");
                                         }
                                         string pos = reader.GetAttribute("pos");
-                                        string ln = reader.GetAttribute("pseudo");
+                                        string pseudo = reader.GetAttribute("pseudo");
                                         string score = reader.GetAttribute("score");
-                                        if (ln != null)
+                                        if (pseudo != null)
                                         {
                                             if (level == "score_easy")
                                             {
-                                                App.scoreVM.addEasy(pos, ln, score);
+                                                App.scoreVM.addEasy(pos, pseudo, score);
                                             }
                                             else if (level == "score_medium")
                                             {
-                                                App.scoreVM.addMedium(pos, ln, score);
+                                                App.scoreVM.addMedium(pos, pseudo, score);
                                             }
                                             else if (level == "score_hard")
                                             {
-                                                App.scoreVM.addHard(pos, ln, score);
+                                                App.scoreVM.addHard(pos, pseudo, score);
                                             }
                                         }
                                     }
