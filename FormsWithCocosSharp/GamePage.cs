@@ -47,7 +47,6 @@ namespace FormsWithCocosSharp
         void CreateBottomHalf(Grid grid)
         {
 
-            var stackLayout = new StackLayout();
 
             adMobView.SetValue(Grid.RowProperty, 1);
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using CocosSharp;
-using FormsWithCocosSharp;
 using FormsWithCocosSharp.Helpers;
 
 namespace FormsWithCocosSharp
@@ -183,7 +182,6 @@ namespace FormsWithCocosSharp
 		protected override void AddedToScene()
 		{
 			base.AddedToScene();
-			CCRect scaledBounds = VisibleBoundsWorldspace;
 			var touchListener = new CCEventListenerTouchAllAtOnce();
 			touchListener.OnTouchesEnded = OnTouchesEnded;
 

@@ -1,7 +1,5 @@
 using System;
-using System.Resources;
 using System.Globalization;
-using System.Reflection;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using FormsWithCocosSharp.Resx;
@@ -12,7 +10,6 @@ namespace FormsWithCocosSharp
 	public class TranslateExtension : IMarkupExtension
 	{
 		readonly CultureInfo ci;
-		const string ResourceId = "Resx.AppResources";
 
 		public TranslateExtension ()
 		{
@@ -32,7 +29,6 @@ namespace FormsWithCocosSharp
 			if (Text == null) {
 				return "";
 			}
-			ResourceManager resmgr = new ResourceManager (ResourceId, typeof(TranslateExtension).GetTypeInfo ().Assembly);
 			var translation = AppResources.ResourceManager.GetString (Text, ci);
 
 			// A missing key or translation shows the key itself, so untranslated text still

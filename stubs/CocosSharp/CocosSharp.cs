@@ -117,8 +117,6 @@ namespace CocosSharp
 			}
 		}
 
-		public CCRect VisibleBoundsWorldspace => new CCRect(0, 0, Scene.GameView.DesignResolution.Width, Scene.GameView.DesignResolution.Height);
-
 		protected internal virtual void AddedToScene() { }
 
 		// One frame of the running actions, for this node and those under it.
@@ -141,8 +139,7 @@ namespace CocosSharp
 
 	public class CCScene : CCNode
 	{
-		public CCScene(CCGameView gameView) { GameView = gameView; }
-		public CCGameView GameView { get; }
+		public CCScene(CCGameView gameView) { }
 		public override CCScene Scene => this;
 		public List<Action<float>> Scheduled { get; } = new List<Action<float>>();
 		public List<CCEventListener> Listeners { get; } = new List<CCEventListener>();
